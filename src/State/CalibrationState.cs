@@ -129,7 +129,7 @@ namespace norraRia.easyMarker.State
             // For example, 100 and 115 pixels are accepted, while 100 and 130 are not.
             if (l1.distance < l2.distance * p && l2.distance < l1.distance * p)
             {
-                if ((_context.DrawObjects & RecognizerContextDrawItems.ShowRecognizedMarkers) > 0 && cameraImage.BitmapImage != null)
+                if ((_context.DrawObjects & DrawObject.Marker) > 0 && cameraImage.BitmapImage != null)
                 {
                     Segment s1 = new Segment(l1.m1.Center, l1.m2.Center);
                     Segment s2 = new Segment(l2.m1.Center, l2.m2.Center);

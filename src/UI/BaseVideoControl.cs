@@ -48,7 +48,7 @@ namespace norraRia.easyMarker.UI
 				// mask; the centre cross is always drawn.
 				if ((_context.DrawObjects & DrawObject.Marker) > 0)
 					drawMarkers(g, markers);
-				if ((_context.DrawObjects & DrawObject.Vectors) > 0)
+				if ((_context.DrawObjects & DrawObject.Lines) > 0)
 					drawLines(g, result.Lines);
 				if ((_context.DrawObjects & DrawObject.Circles) > 0)
 					drawCircles(g, result.Circles);

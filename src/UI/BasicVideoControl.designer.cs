@@ -40,6 +40,8 @@ namespace norraRia.easyMarker.UI
             // 
             _cameraImage.Location = new System.Drawing.Point(0, 0);
             _cameraImage.Name = "_cameraImage";
+            // Mono draws no image in a picture box without a border.
+            _cameraImage.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             _cameraImage.Size = new System.Drawing.Size(394, 286);
             _cameraImage.TabIndex = 0;
             _cameraImage.TabStop = false;

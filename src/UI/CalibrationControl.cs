@@ -29,8 +29,9 @@ namespace norraRia.easyMarker.UI
 			_cameraInterfacesList.Items.Clear();
 			_cameraInterfacesList.DisplayMember = "Name";
 			// The first entry is a placeholder whose Type is null. Choosing it still calls
-			// initializeCamera, and on success the status label is hidden.
-			camerasList.Insert(0, new dummyCameraInterfaceInfo());
+			// initializeCamera, and on success the status label is hidden. It has the cameras'
+			// own info type, because Mono binds every item with the first item's properties.
+			camerasList.Insert(0, new eMCameraInterfaceInfo(eMResurces.NoCamera, null, 0));
 			_cameraInterfacesList.DataSource = camerasList;
 			_cameraInitStatus.Visible = false;
 
@@ -415,24 +416,6 @@ namespace norraRia.easyMarker.UI
 			if (_module.CurrentCameraInterface != null)
 			{
 				_module.CurrentCameraInterface.ExposureStep = _cameraExposure.Value;
-			}
-		}
-
-		private class dummyCameraInterfaceInfo : IeMCameraInterfaceInfo
-		{
-			public string Name
-			{
-				get { return eMResurces.NoCamera; }
-			}
-
-			public Type Type
-			{
-				get { return null; }
-			}
-
-			public int ExposuresSteps
-			{
-				get { return 0; }
 			}
 		}
 

@@ -111,6 +111,36 @@ namespace norraRia.easyMarker.UI {
             }
         }
         
+        internal static string LicenseKeyValid {
+            get {
+                return ResourceManager.GetString("LicenseKeyValid", resourceCulture);
+            }
+        }
+        
+        internal static string LicenseNoKey {
+            get {
+                return ResourceManager.GetString("LicenseNoKey", resourceCulture);
+            }
+        }
+        
+        internal static string LicenseTrialDaysLeft {
+            get {
+                return ResourceManager.GetString("LicenseTrialDaysLeft", resourceCulture);
+            }
+        }
+        
+        internal static string LicenseTrialOver {
+            get {
+                return ResourceManager.GetString("LicenseTrialOver", resourceCulture);
+            }
+        }
+        
+        internal static string LicenseWrongMachine {
+            get {
+                return ResourceManager.GetString("LicenseWrongMachine", resourceCulture);
+            }
+        }
+        
         internal static string NoCamera {
             get {
                 return ResourceManager.GetString("NoCamera", resourceCulture);

@@ -1,0 +1,18 @@
+using System;
+
+namespace norraRia.easyMarker.Model
+{
+	/// <summary>
+	/// Overlays drawn onto the video frames.
+	/// </summary>
+	[Flags]
+	public enum DrawObject
+	{
+		None = 0,
+		Marker = 1,
+		Lines = 2,
+		Circles = 4,
+		CalibrationInfo = 8,
+		DiagnosticsData = 16
+	}
+}
