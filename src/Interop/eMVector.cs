@@ -73,10 +73,5 @@ namespace norraRia.easyMarker.Interop
 		{
 			return v * factor;
 		}
-
-		public override string ToString()
-		{
-			return string.Format("({0}; {1})", X, Y);
-		}
 	}
 }

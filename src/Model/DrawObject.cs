@@ -8,7 +8,6 @@ namespace norraRia.easyMarker.Model
 	[Flags]
 	public enum DrawObject
 	{
-		None = 0,
 		Marker = 1,
 		Lines = 2,
 		Circles = 4,
