@@ -139,7 +139,7 @@ namespace norraRia.easyMarker.Tests
 
 				Assert.Equal(2, result.RecognizedObjects.Count);
 				for (int i = 0; i < 2; i++)
-					TestSupport.AssertMoved(settings.Objects[i].Points, result.RecognizedObjects[i].OutputObject, 0, 0, 0.1);
+					TestSupport.AssertMoved(settings.Objects[i].Points, result.RecognizedObjects[i].OutputObject, 0, 0, 0.01);
 
 				// Each marker is visited, then re-centred on once, as precision level 1 says.
 				var corners = direction == FindMarkerDir.CCW
@@ -152,7 +152,7 @@ namespace norraRia.easyMarker.Tests
 					expected.Insert(1, new eMVector(2, 1));
 				Assert.Equal(expected.Count, machine.Visited.Count);
 				for (int i = 0; i < expected.Count; i++)
-					Assert.InRange((machine.Visited[i] - expected[i]).Length, 0, 0.1);
+					Assert.InRange((machine.Visited[i] - expected[i]).Length, 0, 0.01);
 			}
 		}
 

@@ -37,7 +37,7 @@ namespace norraRia.easyMarker.Tests
 			Assert.Equal(3, markers.Count);
 			foreach (Point dot in _threeDots)
 			{
-				var marker = markers.Single(el => Math.Abs(el.Center.X - dot.X) <= 1 && Math.Abs(el.Center.Y - dot.Y) <= 1);
+				var marker = markers.Single(el => Math.Abs(el.Center.X - dot.X) <= 0.01 && Math.Abs(el.Center.Y - dot.Y) <= 0.01);
 				Assert.InRange(marker.Radius, 9, 11);
 			}
 			Assert.Equal(3, _result.Circles.Count());

@@ -74,16 +74,15 @@ namespace norraRia.easyMarker.Tests
 			Assert.Equal(eMCameraStatus.Success, module.initializeCamera(typeof(PictureCamera), false).CameraStatus);
 		}
 
+		/// <summary>
+		/// Round dots whose pixels lie symmetric about their centre pixels.
+		/// </summary>
 		public static Bitmap Dots(int width, int height, Color ground, Color dot, int radius, params Point[] centres)
 		{
 			Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
-			using (Graphics g = Graphics.FromImage(bitmap))
-			using (Brush brush = new SolidBrush(dot))
-			{
-				g.Clear(ground);
-				foreach (Point c in centres)
-					g.FillEllipse(brush, c.X - radius, c.Y - radius, radius * 2, radius * 2);
-			}
+			for (int y = 0; y < height; y++)
+				for (int x = 0; x < width; x++)
+					bitmap.SetPixel(x, y, centres.Any(c => (x - c.X) * (x - c.X) + (y - c.Y) * (y - c.Y) <= radius * radius) ? dot : ground);
 			return bitmap;
 		}
 

@@ -257,8 +257,7 @@ namespace norraRia.easyMarker.Processing
 				{
 					circles.Add(new CircleInfo
 					{
-						// Pixel centres lie half a pixel inside the pixel.
-						Center = new PointF((float)sumX / count + 0.5f, (float)sumY / count + 0.5f),
+						Center = new PointF((float)sumX / count, (float)sumY / count),
 						Radius = (float)Math.Sqrt(count / Math.PI)
 					});
 				}
