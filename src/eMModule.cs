@@ -411,6 +411,7 @@ namespace norraRia.easyMarker
 		public void Dispose()
 		{
 			_frameGrabber.StopGrabbingFrames();
+			setState(null);
 
 			if (_currentVideoControl != null && !_currentVideoControl.IsDisposed)
 			     _currentVideoControl.Dispose();
@@ -446,8 +447,7 @@ namespace norraRia.easyMarker
 
 		/// <summary>
 		/// A null type shuts the camera down and reports success. The same type already open is
-		/// kept and only reset. On a failed Initialize the interface is dropped without being
-		/// disposed.
+		/// kept and only reset. On a failed Initialize the interface is disposed and dropped.
 		/// </summary>
 		internal CameraInitializationResult initializeCamera(System.Type cameraInterfaceType, bool startGrabbingFrames = true)
 		{
@@ -485,6 +485,7 @@ namespace norraRia.easyMarker
 				else if (!_currentCameraInterface.Initialize())
 				{
 					result.CameraStatus = eMCameraStatus.InitializationError;
+					_currentCameraInterface.Dispose();
 					_currentCameraInterface = null;
 				}
                 else 

@@ -109,10 +109,11 @@ namespace norraRia.easyMarker.Tests
 		}
 
 		[Theory]
-		[InlineData(FindMarkerDir.CCW, false)]
-		[InlineData(FindMarkerDir.CW, false)]
-		[InlineData(FindMarkerDir.CCW, true)]
-		public void RecognitionVisitsEachMarkerOnTheMachine(FindMarkerDir direction, bool startFromCurrentPosition)
+		[InlineData(FindMarkerDir.CCW, false, false)]
+		[InlineData(FindMarkerDir.CW, false, false)]
+		[InlineData(FindMarkerDir.CCW, true, false)]
+		[InlineData(FindMarkerDir.CCW, false, true)]
+		public void RecognitionVisitsEachMarkerOnTheMachine(FindMarkerDir direction, bool startFromCurrentPosition, bool nearestLast)
 		{
 			RecordingMachine machine = new RecordingMachine { Position = new eMVector(2, 1) };
 			ModuleContext context;
@@ -131,6 +132,9 @@ namespace norraRia.easyMarker.Tests
 					Objects = new List<eMObject> { TestSupport.Rectangle(10, 10, 100, 50), TestSupport.Rectangle(200, 10, 50, 50) },
 					StartFromCurrentPosition = startFromCurrentPosition
 				};
+				// The object nearest the origin is taken first wherever it stands in the list.
+				if (nearestLast)
+					settings.Objects = settings.Objects.Reverse().ToList();
 
 				Assert.IsType<RecognitionControl>(module.ShowRecognitionControl(settings));
 				module.ExecuteRecognition(settings);
@@ -139,7 +143,7 @@ namespace norraRia.easyMarker.Tests
 
 				Assert.Equal(2, result.RecognizedObjects.Count);
 				for (int i = 0; i < 2; i++)
-					TestSupport.AssertMoved(settings.Objects[i].Points, result.RecognizedObjects[i].OutputObject, 0, 0, 0.01);
+					TestSupport.AssertMoved(settings.Objects[result.RecognizedObjects[i].ObjectIndex].Points, result.RecognizedObjects[i].OutputObject, 0, 0, 0.01);
 
 				// Each marker is visited, then re-centred on once, as precision level 1 says.
 				var corners = direction == FindMarkerDir.CCW

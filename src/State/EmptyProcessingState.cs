@@ -33,6 +33,12 @@ namespace norraRia.easyMarker.State
         {
         }
 
+        public override void Dispose ()
+        {
+            _statsFont.Dispose ();
+            base.Dispose ();
+        }
+
         #endregion
 
         public override void CameraImageUpdated (CameraImage cameraImage, IEnumerable<Model.Marker> markers)

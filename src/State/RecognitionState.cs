@@ -115,6 +115,7 @@ namespace norraRia.easyMarker.State
 
 		private eMVectorList _processedPositions;
 		private int _processedObjects;
+		private int _firstObjectIndex;
 
 		private DateTime _lastGoTo;
 		private bool _startFromCurrentPosition;
@@ -142,8 +143,9 @@ namespace norraRia.easyMarker.State
 			_startFromCurrentPosition = startFromCurrentPosition;
 
 			// Starts with the object whose MinXMinY corner is nearest the origin. Later objects
-			// are taken by list index.
+			// follow it in list order, wrapping to the start of the list.
 			PathObject po = findFirstObject();
+			_firstObjectIndex = _objects.IndexOf(po);
 			_currentObjectData = new objectData(po, _context.FindMarkerDirection);
 			_processedPositions = new eMVectorList();
 			_lastGoTo = DateTime.MinValue;
@@ -320,8 +322,7 @@ namespace norraRia.easyMarker.State
 
 				_processedObjects++;
 
-				// Objects after the first are taken in list order by index. The first object came
-				// from findFirstObject, so the list order and the nearest-first choice can differ.
+				// Objects after the first are taken in list order from it, wrapping to the start.
 				if (_processedObjects < _objects.Count)
 				{
 					PathObject po = findNextObject();
@@ -344,6 +345,11 @@ namespace norraRia.easyMarker.State
 
 
 		private Font _statsFont = new System.Drawing.Font("Courier New", 10);
+		public override void Dispose()
+		{
+			_statsFont.Dispose();
+			base.Dispose();
+		}
 		private void drawStats(Bitmap bitmap)
 		{
 			string txt = string.Format("proc objs: {0}, curr marker: {1}", _processedObjects, _currentObjectData.IsValid ? _currentObjectData.CurrentMarkerIdx.ToString() : "-1");
@@ -410,7 +416,7 @@ namespace norraRia.easyMarker.State
 				{
 					InputObject = _currentObjectData.SourceObject.OriginalObject,
 					Markers = lst,
-					ObjectIndex = _processedObjects,
+					ObjectIndex = _objects.IndexOf(_currentObjectData.SourceObject),
 					OutputObject = transformedVectObj
 				};
 
@@ -558,7 +564,7 @@ namespace norraRia.easyMarker.State
 
 		private PathObject findNextObject()
 		{
-			return _objects[_processedObjects];
+			return _objects[(_firstObjectIndex + _processedObjects) % _objects.Count];
 		}
 	}
 }

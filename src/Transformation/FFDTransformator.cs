@@ -41,9 +41,9 @@ namespace norraRia.easyMarker.Transformation
         {
             if (input.Count != 3)
                 throw new ArgumentException("input markers list should have 3 items");
-            // treat markers as ordered ones:
-            // 0 2
-            // 1
+            // treat markers as ordered ones, in turn around the object:
+            // 0 1
+            //   2
             eMRecognizedMarker marker0 = input[0];
             eMRecognizedMarker marker1 = input[1];
             eMRecognizedMarker marker2 = input[2];
@@ -66,7 +66,7 @@ namespace norraRia.easyMarker.Transformation
                 RecognizedPosition = (p0.RecognizedPosition + p1.RecognizedPosition) * 0.5
             };
 
-            // order result list like [ 0 2; 1 x ]
+            // order result list like [ 0 1; x 2 ]
             return new List<eMRecognizedMarker>(input) { p01 };
         }
 

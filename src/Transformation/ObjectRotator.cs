@@ -66,6 +66,7 @@ namespace norraRia.easyMarker.Transformation
 
             PointF[] pnts = inputObject.Select(v => new PointF((float)v.Point.X, (float)v.Point.Y)).ToArray();
             m.TransformPoints(pnts);
+            m.Dispose();
 
             eMVectorIdxList rv = new eMVectorIdxList();
             // pnts keeps inputObject's order, so indices are copied by position.
