@@ -224,7 +224,7 @@ namespace norraRia.easyMarker
 		/// </summary>
 		private void saveMarkerRecognizerSettings()
 		{
-			List<XmlElement> settings = new List<XmlElement>();
+			List<XmlElement> settings;
 			_markerRecognizer.SaveSettings(_context, out settings);
 			if (settings.Count > 0)
 			{

@@ -466,7 +466,6 @@ namespace norraRia.easyMarker.State
 
 		private void goToCurrentMarkerPosition()
 		{
-			var cp = _currentObjectData.SourceObject.OriginalObject;
 			eMVector pt = getCorrectedMachinePosition(getCurrentMarkerPosition());
 
 			pt = pt + _firstMarkerOffset;

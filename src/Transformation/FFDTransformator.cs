@@ -84,9 +84,8 @@ namespace norraRia.easyMarker.Transformation
 
             List<ffdVert> rv = new List<ffdVert>();
 
-            foreach (eMVectorIdx cur in src)
+            foreach (eMVectorIdx v in src)
             {
-                eMVectorIdx v = cur;
                 ffdVert ffd = new ffdVert
                 {
                     Vert = v,
@@ -133,9 +132,8 @@ namespace norraRia.easyMarker.Transformation
         {
             eMVectorIdxList rv = new eMVectorIdxList();
 
-            foreach (ffdVert cur in verts)
+            foreach (ffdVert p in verts)
             {
-                ffdVert p = cur;
                 eMVector global = new eMVector();
 
                 // Weights Bx[j]*By[k] sum to 1, so the result is a weighted average of the control
