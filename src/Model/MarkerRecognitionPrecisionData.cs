@@ -7,13 +7,13 @@ namespace norraRia.easyMarker.Model
 	public class MarkerRecognitionPrecisionData
 	{
 		public int MarkerFixingCount { get; private set; }
-		public int MarkerRequiredConfindetialityPercent { get; private set; }
+		public int MarkerRequiredConfidentialityPercent { get; private set; }
 
 
 		public MarkerRecognitionPrecisionData(int fixingCount, int minConfPercent)
 		{
 			MarkerFixingCount = fixingCount;
-			MarkerRequiredConfindetialityPercent = minConfPercent;
+			MarkerRequiredConfidentialityPercent = minConfPercent;
 		}
 	}
 }

@@ -275,7 +275,7 @@ namespace norraRia.easyMarker.Model
 
 		public bool IsMarkerConfident(IImageSpaceMarker marker)
 		{
-			return marker.GetMarkerConfidentialityPercent(RecognizerSettings.MaxMarkerDataCount) >= SelectedMarkerRecognitionPrecision.MarkerRequiredConfindetialityPercent;
+			return marker.GetMarkerConfidentialityPercent(RecognizerSettings.MaxMarkerDataCount) >= SelectedMarkerRecognitionPrecision.MarkerRequiredConfidentialityPercent;
 		}
 
 		#endregion

@@ -64,7 +64,7 @@ namespace norraRia.easyMarker.State
                             m.Center.Y,
                             m.Radius,
                             m.ImageSpaceMarker.GetMarkerConfidentialityPercent (_context.RecognizerSettings.MaxMarkerDataCount),
-                            _context.SelectedMarkerRecognitionPrecision.MarkerRequiredConfindetialityPercent
+                            _context.SelectedMarkerRecognitionPrecision.MarkerRequiredConfidentialityPercent
                         );
                         SizeF ssz = g.MeasureString (str, _statsFont);
 
