@@ -493,35 +493,35 @@ namespace norraRia.easyMarker.State
 			eMVector pos = new eMVector();
 
 			var obj = _currentObjectData.SourceObject;
-			var points = obj.OriginalObject;
+			var originalObject = obj.OriginalObject;
 
 			switch (_currentObjectData.CurrentMarkerIdx)
 			{
 				case markerPosition.MinXMinY:
 					{
-						pos.X = getCoordMM(points.Points.MinXMinY.X, points.ObjectSpace) - obj.MarkerLeftMargin;
-						pos.Y = getCoordMM(points.Points.MinXMinY.Y, points.ObjectSpace) - obj.MarkerTopMargin;
+						pos.X = getCoordMM(originalObject.Points.MinXMinY.X, originalObject.ObjectSpace) - obj.MarkerLeftMargin;
+						pos.Y = getCoordMM(originalObject.Points.MinXMinY.Y, originalObject.ObjectSpace) - obj.MarkerTopMargin;
 					}
 					break;
 
 				case markerPosition.MaxXMinY:
 					{
-						pos.X = getCoordMM(points.Points.MaxXMaxY.X, points.ObjectSpace) + obj.MarkerRightMargin;
-						pos.Y = getCoordMM(points.Points.MinXMinY.Y, points.ObjectSpace) - obj.MarkerTopMargin;
+						pos.X = getCoordMM(originalObject.Points.MaxXMaxY.X, originalObject.ObjectSpace) + obj.MarkerRightMargin;
+						pos.Y = getCoordMM(originalObject.Points.MinXMinY.Y, originalObject.ObjectSpace) - obj.MarkerTopMargin;
 					}
 					break;
 
 				case markerPosition.MaxXMaxY:
 					{
-						pos.X = getCoordMM(points.Points.MaxXMaxY.X, points.ObjectSpace) + obj.MarkerRightMargin;
-						pos.Y = getCoordMM(points.Points.MaxXMaxY.Y, points.ObjectSpace) + obj.MarkerBottomMargin;
+						pos.X = getCoordMM(originalObject.Points.MaxXMaxY.X, originalObject.ObjectSpace) + obj.MarkerRightMargin;
+						pos.Y = getCoordMM(originalObject.Points.MaxXMaxY.Y, originalObject.ObjectSpace) + obj.MarkerBottomMargin;
 					}
 					break;
 
 				case markerPosition.MinXMaxY:
 					{
-						pos.X = getCoordMM(points.Points.MinXMinY.X, points.ObjectSpace) - obj.MarkerLeftMargin;
-						pos.Y = getCoordMM(points.Points.MaxXMaxY.Y, points.ObjectSpace) + obj.MarkerBottomMargin;
+						pos.X = getCoordMM(originalObject.Points.MinXMinY.X, originalObject.ObjectSpace) - obj.MarkerLeftMargin;
+						pos.Y = getCoordMM(originalObject.Points.MaxXMaxY.Y, originalObject.ObjectSpace) + obj.MarkerBottomMargin;
 					}
 					break;
 			}

@@ -46,15 +46,15 @@ namespace norraRia.easyMarker.Utils
 		{
 			BitmapData bmpData = dstBmp.LockBits(new Rectangle(0, 0, dstBmp.Width, dstBmp.Height), ImageLockMode.WriteOnly, dstBmp.PixelFormat);
 
-			Int64 dstStride0 = bmpData.Scan0.ToInt64();
-			int srcStride0 = 0;
+			Int64 dstRowAddress = bmpData.Scan0.ToInt64();
+			int srcRowOffset = 0;
 			// Copied row by row because source stride and bitmap stride may differ; only
 			// width*channels bytes per row are pixels, the rest is padding.
 			for (int y = 0; y < bmpData.Height; y++)
 			{
-				Marshal.Copy(bytes, srcStride0, (IntPtr)dstStride0, info.width * info.channels);
-				srcStride0 += info.stride;
-				dstStride0 += bmpData.Stride;
+				Marshal.Copy(bytes, srcRowOffset, (IntPtr)dstRowAddress, info.width * info.channels);
+				srcRowOffset += info.stride;
+				dstRowAddress += bmpData.Stride;
 			}
 
 			dstBmp.UnlockBits(bmpData);
